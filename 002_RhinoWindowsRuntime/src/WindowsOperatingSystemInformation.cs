@@ -1,0 +1,52 @@
+using System;
+using Microsoft.Win32;
+using Rhino.Runtime;
+
+namespace RhinoWindows.Runtime
+{
+  class WindowsOperatingSystemInformation : IOperatingSystemInformation
+  {
+    /// <summary>
+    /// Returns "Unknown" when the 64-bit registry view or the CurrentVersion key can't be opened or
+    /// reading throws, and null when the value is missing or isn't a string.
+    /// </summary>
+    string GetOperatingSystemInfo(string key)
+    {
+      try
+      {
+        // The 64-bit view is read explicitly so a 32-bit process still sees the real OS values.
+        RegistryKey rk = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
+        if (rk == null) return "Unknown";
+        RegistryKey regKey = rk.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion");
+        if (regKey == null) return "Unknown";
+        return regKey.GetValue(key) as string;
+      }
+      catch (Exception)
+      {
+        return "Unknown";
+      }
+    }
+
+    public string InstallationType 
+    { 
+      get { return GetOperatingSystemInfo("InstallationType"); }
+    }
+    
+    public string Edition
+    {
+      get { return GetOperatingSystemInfo("EditionID"); }
+    }
+    public string ProductName
+    {
+      get { return GetOperatingSystemInfo("ProductName"); }
+    }
+    public string Version
+    {
+      get { return GetOperatingSystemInfo("CurrentVersion"); }
+    }
+    public string BuildNumber
+    {
+      get { return GetOperatingSystemInfo("CurrentBuildNumber"); }
+    }
+  }
+}
