@@ -1,5 +1,6 @@
 using System;
 using Rhino.Runtime.InteropWrappers;
+using UnsafeNativeMethods = RhinoWindows.Interop.UnsafeNativeMethods;
 
 namespace RhinoWindows.Runtime
 {

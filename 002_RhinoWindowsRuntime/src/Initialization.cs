@@ -64,6 +64,7 @@ namespace RhinoWindows.Runtime
             rc = 0;
           }
           Rhino.Runtime.HostUtils.OnSendLogMessageToCloud += RaygunMessageReporter;
+          Rhino.Runtime.HostUtils.OnExceptionReport += ExceptionReporter;
         }
 
         Rhino.Runtime.HostUtils.InitializeRhinoCommon();
