@@ -15,11 +15,15 @@ namespace RhinoWindows.Runtime
       try
       {
         // The 64-bit view is read explicitly so a 32-bit process still sees the real OS values.
-        RegistryKey rk = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
-        if (rk == null) return "Unknown";
-        RegistryKey regKey = rk.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion");
-        if (regKey == null) return "Unknown";
-        return regKey.GetValue(key) as string;
+        using (RegistryKey rk = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
+        {
+          if (rk == null) return "Unknown";
+          using (RegistryKey regKey = rk.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion"))
+          {
+            if (regKey == null) return "Unknown";
+            return regKey.GetValue(key) as string;
+          }
+        }
       }
       catch (Exception)
       {
