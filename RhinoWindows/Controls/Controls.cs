@@ -48,8 +48,3 @@ namespace RhinoWindows.Controls
     public static void SetCppHooks() => RegisterCreator<HostedEtoCollapsibleSection>();
   }
 }
-
-namespace RhinoWindows.Forms.Controls
-{
-  public class EtoColorListDialogHandler : Rhino.UI.Forms.ColorListDialog.IHandler { }
-}

@@ -18,13 +18,3 @@ namespace RhinoWindows.Runtime
     }
   }
 }
-
-namespace RhinoWindows.Forms
-{
-  class DialogServices { }
-}
-
-namespace RhinoWindows.WindowsLocalization
-{
-  class LocalizationUtils { }
-}

@@ -1,0 +1,4 @@
+namespace RhinoWindows.Forms.Controls
+{
+  public class EtoColorListDialogHandler : Rhino.UI.Forms.ColorListDialog.IHandler { }
+}

@@ -1,0 +1,4 @@
+namespace RhinoWindows.Forms
+{
+  class DialogServices { }
+}

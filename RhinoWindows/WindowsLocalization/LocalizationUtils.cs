@@ -1,0 +1,4 @@
+namespace RhinoWindows.WindowsLocalization
+{
+  class LocalizationUtils { }
+}
