@@ -77,7 +77,7 @@ namespace RhinoWindows.Runtime
         };
         enabledTrigger.Setters.Add(new Setter(Button.OpacityProperty, 0.5));
         var m_button_style = new Style();
-        m_button_style.Triggers.Add((enabledTrigger) as Trigger);
+        m_button_style.Triggers.Add(enabledTrigger);
         h.Control.Style = m_button_style;
       });
 
@@ -97,7 +97,7 @@ namespace RhinoWindows.Runtime
           };
           enabledTrigger.Setters.Add(new Setter(Button.OpacityProperty, 0.5));
           var m_button_style = new Style();
-          m_button_style.Triggers.Add((enabledTrigger) as Trigger);
+          m_button_style.Triggers.Add(enabledTrigger);
           hdlr.Control.Style =m_button_style;
         });
         
@@ -106,7 +106,7 @@ namespace RhinoWindows.Runtime
       // Simulated fonts are listed in font pickers.
       Eto.Wpf.Drawing.FontHandler.ShowSimulatedFonts = true;
       Eto.Style.Add<Eto.Wpf.Forms.Controls.RichTextAreaHandler>("wpf-no-auto-word-selection", h=>
-        (h.Control).AutoWordSelection = false);
+        h.Control.AutoWordSelection = false);
       
       Eto.Style.Add<Eto.Forms.Control>("wpf-tooltip-keepopen", KeepTooltipOpen);
     }

@@ -25,8 +25,7 @@ namespace RhinoWindows.Runtime
       // disposes it.
       using (var sh = new StringWrapper())
       {
-        IntPtr pString = sh.ConstPointer;
-        UnsafeNativeMethods.CRhinoApp_GetRhinoPlugInsRegistryPath(fullPath, pString);
+        UnsafeNativeMethods.CRhinoApp_GetRhinoPlugInsRegistryPath(fullPath, sh.ConstPointer);
         return sh.ToString();
       }
     }

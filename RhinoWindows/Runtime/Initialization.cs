@@ -180,8 +180,6 @@ namespace RhinoWindows.Runtime
         message_builder.SetMachineName(Environment.MachineName);
         RaygunMessage raygun_message = message_builder.Build();
         
-        var s = raygun_message.ToString();
-        
         raygun_message.Details.Error = new RaygunErrorMessage();
         raygun_message.Details.Error.Message = desc + " " + message;
         raygun_message.Details.Error.ClassName = s_class;

@@ -31,7 +31,7 @@ namespace RhinoWindows.Runtime
     {
       Type interface_type = typeof(IZooClientUtilities);
       // ZooClient.dll has to sit next to this assembly; loading it throws if it isn't found.
-      Assembly assembly = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName((typeof(ServiceLocator).Assembly.Location)), "ZooClient.dll"));
+      Assembly assembly = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(ServiceLocator).Assembly.Location), "ZooClient.dll"));
       Type[] classes = assembly.GetExportedTypes();
       foreach (Type element in classes)
       {
