@@ -76,9 +76,9 @@ namespace RhinoWindows.Runtime
           Value =false 
         };
         enabledTrigger.Setters.Add(new Setter(Button.OpacityProperty, 0.5));
-        var m_button_style = new Style();
-        m_button_style.Triggers.Add(enabledTrigger);
-        h.Control.Style = m_button_style;
+        var buttonStyle = new Style();
+        buttonStyle.Triggers.Add(enabledTrigger);
+        h.Control.Style = buttonStyle;
       });
 
       // Applies the same borderless look to every toggle button inside the segmented button and
@@ -96,9 +96,9 @@ namespace RhinoWindows.Runtime
             Value =false 
           };
           enabledTrigger.Setters.Add(new Setter(Button.OpacityProperty, 0.5));
-          var m_button_style = new Style();
-          m_button_style.Triggers.Add(enabledTrigger);
-          hdlr.Control.Style =m_button_style;
+          var buttonStyle = new Style();
+          buttonStyle.Triggers.Add(enabledTrigger);
+          hdlr.Control.Style =buttonStyle;
         });
         
       });

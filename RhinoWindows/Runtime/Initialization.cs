@@ -147,10 +147,10 @@ namespace RhinoWindows.Runtime
     /// Called by RhinoCommon to send log messages using Raygun4NET
     /// </summary>
     /// <param name="type">The type of error message</param>
-    /// <param name="s_class"></param>
+    /// <param name="className"></param>
     /// <param name="desc"></param>
     /// <param name="message"></param>
-    static void RaygunMessageReporter(Rhino.Runtime.HostUtils.LogMessageType type, string s_class, string desc, string message)
+    static void RaygunMessageReporter(Rhino.Runtime.HostUtils.LogMessageType type, string className, string desc, string message)
     {
       if (!Analytics.UsageStatisticsEnabled)
         return;
@@ -182,9 +182,9 @@ namespace RhinoWindows.Runtime
         
         raygun_message.Details.Error = new RaygunErrorMessage();
         raygun_message.Details.Error.Message = desc + " " + message;
-        raygun_message.Details.Error.ClassName = s_class;
+        raygun_message.Details.Error.ClassName = className;
         raygun_message.Details.MachineName = Environment.MachineName;
-        raygun_message.Details.Tags = new System.Collections.Generic.List<string> { s_class, desc };
+        raygun_message.Details.Tags = new System.Collections.Generic.List<string> { className, desc };
 
         // add open document information
         var user_data = new System.Collections.Generic.Dictionary<string, string>();

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 using Eto.Forms;
-using ISize = System.Windows.Size;
 using Point = Eto.Drawing.Point;
 
 namespace RhinoWindows.Runtime
@@ -36,12 +35,12 @@ namespace RhinoWindows.Runtime
           var control = host as System.Windows.Forms.Control ?? nativeObject as System.Windows.Forms.Control;
           if (null != control)
           {
-            var host2 = control as RhinoWindows.Controls.WpfElementHost;
-            if (host2 != null)
+            var elementHost = control as RhinoWindows.Controls.WpfElementHost;
+            if (elementHost != null)
             {
               // A hosted WPF view model that is disposable gets disposed along with its host.
-              if (host2.ViewModel is IDisposable m_child)
-                m_child.Dispose();
+              if (elementHost.ViewModel is IDisposable viewModel)
+                viewModel.Dispose();
             }
             control.Visible = false;
             // Hidden and unparented before disposal.

@@ -15,16 +15,16 @@ namespace RhinoWindows.Runtime
     /// </summary>
     public T GetService<T>() where T : class
     {
-      Type serviceImplementationType = typeof(T);
+      Type serviceType = typeof(T);
       // The test is type-compatibility, so asking for an interface or base class returns the first
       // implementation that fits.
-      if (serviceImplementationType.IsAssignableFrom(typeof(LocalizationUtils))) return new LocalizationUtils() as T;
-      if (serviceImplementationType.IsAssignableFrom(typeof(DialogServices))) return new DialogServices() as T;
-      if (serviceImplementationType.IsAssignableFrom(typeof(PanelsServices))) return new PanelsServices() as T;
-      if (serviceImplementationType.IsAssignableFrom(typeof(StackedDialogPageService))) return new StackedDialogPageService() as T;
-      if (serviceImplementationType.IsAssignableFrom(typeof(IZooClientUtilities))) return GetZooClientInterface() as T;
-      if (serviceImplementationType.IsAssignableFrom(typeof(WinSettingsWriteErrorService))) return new WinSettingsWriteErrorService() as T;
-      if (serviceImplementationType.IsAssignableFrom(typeof(WindowsOperatingSystemInformation))) return new WindowsOperatingSystemInformation() as T;
+      if (serviceType.IsAssignableFrom(typeof(LocalizationUtils))) return new LocalizationUtils() as T;
+      if (serviceType.IsAssignableFrom(typeof(DialogServices))) return new DialogServices() as T;
+      if (serviceType.IsAssignableFrom(typeof(PanelsServices))) return new PanelsServices() as T;
+      if (serviceType.IsAssignableFrom(typeof(StackedDialogPageService))) return new StackedDialogPageService() as T;
+      if (serviceType.IsAssignableFrom(typeof(IZooClientUtilities))) return GetZooClientInterface() as T;
+      if (serviceType.IsAssignableFrom(typeof(WinSettingsWriteErrorService))) return new WinSettingsWriteErrorService() as T;
+      if (serviceType.IsAssignableFrom(typeof(WindowsOperatingSystemInformation))) return new WindowsOperatingSystemInformation() as T;
       return null;
     }
     static IZooClientUtilities GetZooClientInterface()

@@ -15,13 +15,13 @@ namespace RhinoWindows.Runtime
       try
       {
         // The 64-bit view is read explicitly so a 32-bit process still sees the real OS values.
-        using (RegistryKey rk = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
+        using (RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
         {
-          if (rk == null) return "Unknown";
-          using (RegistryKey regKey = rk.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion"))
+          if (baseKey == null) return "Unknown";
+          using (RegistryKey currentVersionKey = baseKey.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion"))
           {
-            if (regKey == null) return "Unknown";
-            return regKey.GetValue(key) as string;
+            if (currentVersionKey == null) return "Unknown";
+            return currentVersionKey.GetValue(key) as string;
           }
         }
       }
